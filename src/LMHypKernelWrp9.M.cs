@@ -860,5 +860,161 @@ namespace LMHypKernelWrp9
 		{
 			GC.SuppressFinalize(this);
 		}
+
+		event _ILMKernelEvents_EventSelectionChangedEventHandler _ILMKernelEvents_Event.EventSelectionChanged
+		{
+			add
+			{
+				add_EventSelectionChanged(value);
+			}
+			remove
+			{
+				remove_EventSelectionChanged(value);
+			}
+		}
+
+		event _ILMKernelEvents_EventPageChangedEventHandler _ILMKernelEvents_Event.EventPageChanged
+		{
+			add
+			{
+				add_EventPageChanged(value);
+			}
+			remove
+			{
+				remove_EventPageChanged(value);
+			}
+		}
+
+		event _ILMKernelEvents_EventPageSavedEventHandler _ILMKernelEvents_Event.EventPageSaved
+		{
+			add
+			{
+				add_EventPageSaved(value);
+			}
+			remove
+			{
+				remove_EventPageSaved(value);
+			}
+		}
+
+		event _ILMKernelEvents_EventObjectModifiedEventHandler _ILMKernelEvents_Event.EventObjectModified
+		{
+			add
+			{
+				add_EventObjectModified(value);
+			}
+			remove
+			{
+				remove_EventObjectModified(value);
+			}
+		}
+
+		event _ILMKernelEvents_EventObjectMovedEventHandler _ILMKernelEvents_Event.EventObjectMoved
+		{
+			add
+			{
+				add_EventObjectMoved(value);
+			}
+			remove
+			{
+				remove_EventObjectMoved(value);
+			}
+		}
+
+		event _ILMKernelEvents_EventMouseMovedEventHandler _ILMKernelEvents_Event.EventMouseMoved
+		{
+			add
+			{
+				add_EventMouseMoved(value);
+			}
+			remove
+			{
+				remove_EventMouseMoved(value);
+			}
+		}
+
+		event _ILMKernelEvents_EventPaletteChangedEventHandler _ILMKernelEvents_Event.EventPaletteChanged
+		{
+			add
+			{
+				add_EventPaletteChanged(value);
+			}
+			remove
+			{
+				remove_EventPaletteChanged(value);
+			}
+		}
+
+		event _ILMKernelEvents_EventDoubleClickEventHandler _ILMKernelEvents_Event.EventDoubleClick
+		{
+			add
+			{
+				add_EventDoubleClick(value);
+			}
+			remove
+			{
+				remove_EventDoubleClick(value);
+			}
+		}
+
+		event _ILMKernelEvents_EventTextToolBarMustRefreshEventHandler _ILMKernelEvents_Event.EventTextToolBarMustRefresh
+		{
+			add
+			{
+				add_EventTextToolBarMustRefresh(value);
+			}
+			remove
+			{
+				remove_EventTextToolBarMustRefresh(value);
+			}
+		}
+
+		event _ILMKernelEvents_EventDeactivateAppAcceleratorEventHandler _ILMKernelEvents_Event.EventDeactivateAppAccelerator
+		{
+			add
+			{
+				add_EventDeactivateAppAccelerator(value);
+			}
+			remove
+			{
+				remove_EventDeactivateAppAccelerator(value);
+			}
+		}
+
+		event _ILMKernelEvents_EventActivateAppAcceleratorEventHandler _ILMKernelEvents_Event.EventActivateAppAccelerator
+		{
+			add
+			{
+				add_EventActivateAppAccelerator(value);
+			}
+			remove
+			{
+				remove_EventActivateAppAccelerator(value);
+			}
+		}
+
+		event _ILMKernelEvents_EventActivateApplicationEventHandler _ILMKernelEvents_Event.EventActivateApplication
+		{
+			add
+			{
+				add_EventActivateApplication(value);
+			}
+			remove
+			{
+				remove_EventActivateApplication(value);
+			}
+		}
+
+		event _ILMKernelEvents_EventActivateDocumentEventHandler _ILMKernelEvents_Event.EventActivateDocument
+		{
+			add
+			{
+				add_EventActivateDocument(value);
+			}
+			remove
+			{
+				remove_EventActivateDocument(value);
+			}
+		}
 	}
 }
