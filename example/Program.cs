@@ -36,6 +36,11 @@ namespace LMHypKernelWrp9.Example
 			Console.WriteLine("removing the first EventDoubleClick handler");
 			events.EventDoubleClick -= first;
 			engine.Raise<_ILMKernelEvents>(s => s.EventDoubleClick(30, 40, 2));
+
+			EngineStandIn soundEngine = new EngineStandIn(typeof(_ILMPreviewSoundEvents));
+			_ILMPreviewSoundEvents_Event soundEvents = Events<_ILMPreviewSoundEvents_Event>(soundEngine);
+			soundEvents.EventSoundTerminate += () => Console.WriteLine("EventSoundTerminate: the sound preview ended");
+			soundEngine.Raise<_ILMPreviewSoundEvents>(s => s.EventSoundTerminate());
 		}
 	}
 }

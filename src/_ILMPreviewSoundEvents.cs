@@ -1,3 +1,5 @@
+using System.Runtime.InteropServices;
+
 namespace LMHypKernelWrp9
 {
 	/// <summary>
@@ -10,4 +12,13 @@ namespace LMHypKernelWrp9
 	}
 
 	public delegate void _ILMPreviewSoundEvents_EventSoundTerminateEventHandler();
+
+	/// <summary>
+	/// The sound-preview end notice as a .NET event, routed by the runtime to the provider.
+	/// </summary>
+	[ComEventInterface(typeof(_ILMPreviewSoundEvents), typeof(_ILMPreviewSoundEvents_EventProvider))]
+	public interface _ILMPreviewSoundEvents_Event
+	{
+		event _ILMPreviewSoundEvents_EventSoundTerminateEventHandler EventSoundTerminate;
+	}
 }
