@@ -856,8 +856,31 @@ namespace LMHypKernelWrp9
 			m_ConnectionPointContainer = (IConnectionPointContainer)container;
 		}
 
+		/// <summary>
+		/// Unadvises every helper still advised and releases the connection point, so the engine
+		/// stops calling the sinks.
+		/// </summary>
 		public void Dispose()
 		{
+			Monitor.Enter(this);
+			try
+			{
+				if (m_ConnectionPoint != null)
+				{
+					int count = m_aEventSinkHelpers.Count;
+					for (int i = 0; i < count; i++)
+					{
+						m_ConnectionPoint.Unadvise(((_ILMKernelEvents_SinkHelper)m_aEventSinkHelpers[i]).m_dwCookie);
+					}
+					Marshal.ReleaseComObject(m_ConnectionPoint);
+					m_ConnectionPoint = null;
+					m_aEventSinkHelpers = null;
+				}
+			}
+			finally
+			{
+				Monitor.Exit(this);
+			}
 			GC.SuppressFinalize(this);
 		}
 

@@ -99,6 +99,12 @@ namespace LMHypKernelWrp9.Tests
 
 			events.EventDoubleClick -= counter.OnDoubleClick;
 			Assert.Equal(0, countPerNotice());
+
+			// Dispose drops every connection still held. Off Windows, releasing the connection
+			// point then throws.
+			events.EventDoubleClick += counter.OnDoubleClick;
+			Record.Exception(() => ((IDisposable)events).Dispose());
+			Assert.Equal(0, countPerNotice());
 		}
 
 		[Fact]

@@ -1,3 +1,4 @@
+using System;
 using LMHypKernelWrp9.Stubs;
 using Xunit;
 
@@ -19,6 +20,11 @@ namespace LMHypKernelWrp9.Tests
 			Assert.Equal((1, 1), (first, second));
 
 			events.EventSoundTerminate -= firstHandler;
+			engine.Raise<_ILMPreviewSoundEvents>(s => s.EventSoundTerminate());
+			Assert.Equal((1, 2), (first, second));
+
+			// Dispose drops the connection still held; off Windows, the release then throws.
+			Record.Exception(() => ((IDisposable)events).Dispose());
 			engine.Raise<_ILMPreviewSoundEvents>(s => s.EventSoundTerminate());
 			Assert.Equal((1, 2), (first, second));
 		}
