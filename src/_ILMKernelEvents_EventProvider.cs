@@ -33,31 +33,12 @@ namespace LMHypKernelWrp9
 
 		/// <summary>
 		/// Runs under the provider's lock, and only while no connection point is held. It looks up
-		/// the connection point for the events interface with the GUID below and starts an empty
-		/// helper list.
+		/// the connection point by the events interface's own id and starts an empty helper list.
 		/// </summary>
 		private void Init()
 		{
 			IConnectionPoint connectionPoint = null;
-			Guid g = new Guid(new byte[16]
-			{
-				69,
-				204,
-				56,
-				byte.MaxValue,
-				89,
-				117,
-				251,
-				73,
-				133,
-				101,
-				140,
-				191,
-				76,
-				30,
-				65,
-				250
-			});
+			Guid g = typeof(_ILMKernelEvents).GUID;
 			// If the lookup fails, interop turns the failing HRESULT into an exception. The
 			// connection point then stays null, and the next add tries Init again.
 			m_ConnectionPointContainer.FindConnectionPoint(ref g, out connectionPoint);
