@@ -60,7 +60,6 @@ namespace LMHypKernelWrp9
 			if (m_EventSelectionChangedDelegate != null)
 			{
 				m_EventSelectionChangedDelegate();
-				return;
 			}
 		}
 
@@ -69,7 +68,6 @@ namespace LMHypKernelWrp9
 			if (m_EventPageChangedDelegate != null)
 			{
 				m_EventPageChangedDelegate();
-				return;
 			}
 		}
 
@@ -78,7 +76,6 @@ namespace LMHypKernelWrp9
 			if (m_EventPageSavedDelegate != null)
 			{
 				m_EventPageSavedDelegate(a);
-				return;
 			}
 		}
 
@@ -87,7 +84,6 @@ namespace LMHypKernelWrp9
 			if (m_EventObjectModifiedDelegate != null)
 			{
 				m_EventObjectModifiedDelegate();
-				return;
 			}
 		}
 
@@ -96,7 +92,6 @@ namespace LMHypKernelWrp9
 			if (m_EventObjectMovedDelegate != null)
 			{
 				m_EventObjectMovedDelegate(a);
-				return;
 			}
 		}
 
@@ -108,7 +103,6 @@ namespace LMHypKernelWrp9
 			if (m_EventMouseMovedDelegate != null)
 			{
 				m_EventMouseMovedDelegate(a, b, c, d, e, f, g, h, i);
-				return;
 			}
 		}
 
@@ -117,7 +111,6 @@ namespace LMHypKernelWrp9
 			if (m_EventPaletteChangedDelegate != null)
 			{
 				m_EventPaletteChangedDelegate();
-				return;
 			}
 		}
 
@@ -129,7 +122,6 @@ namespace LMHypKernelWrp9
 			if (m_EventDoubleClickDelegate != null)
 			{
 				m_EventDoubleClickDelegate(a, b, c);
-				return;
 			}
 		}
 
@@ -138,7 +130,6 @@ namespace LMHypKernelWrp9
 			if (m_EventTextToolBarMustRefreshDelegate != null)
 			{
 				m_EventTextToolBarMustRefreshDelegate(a);
-				return;
 			}
 		}
 
@@ -147,7 +138,6 @@ namespace LMHypKernelWrp9
 			if (m_EventDeactivateAppAcceleratorDelegate != null)
 			{
 				m_EventDeactivateAppAcceleratorDelegate();
-				return;
 			}
 		}
 
@@ -156,7 +146,6 @@ namespace LMHypKernelWrp9
 			if (m_EventActivateAppAcceleratorDelegate != null)
 			{
 				m_EventActivateAppAcceleratorDelegate();
-				return;
 			}
 		}
 
@@ -165,7 +154,6 @@ namespace LMHypKernelWrp9
 			if (m_EventActivateApplicationDelegate != null)
 			{
 				m_EventActivateApplicationDelegate();
-				return;
 			}
 		}
 
@@ -174,7 +162,6 @@ namespace LMHypKernelWrp9
 			if (m_EventActivateDocumentDelegate != null)
 			{
 				m_EventActivateDocumentDelegate();
-				return;
 			}
 		}
 	}

@@ -28,7 +28,6 @@ namespace LMHypKernelWrp9
 			if (m_EventSoundTerminateDelegate != null)
 			{
 				m_EventSoundTerminateDelegate();
-				return;
 			}
 		}
 	}
